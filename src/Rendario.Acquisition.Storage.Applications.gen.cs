@@ -452,6 +452,14 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
         void ConnectionStateChanged([In] [ComAliasName("Rendario.Acquisition.Storage.Applications.gen.enConnectionState")] enConnectionState newConnectionState);
     }
     
+    [ComEventInterface(typeof(_IOffloadApplicationEvents), typeof(_IOffloadApplicationEvents_EventProvider))]
+    [ComVisible(false)]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface _IOffloadApplicationEvents_Event {
+        
+        event _IOffloadApplicationEvents_ConnectionStateChangedEventHandler ConnectionStateChanged;
+    }
+    
     [ComImport]
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [Guid("C5334C74-4898-498D-A89B-F568BBC88C77")]
@@ -463,6 +471,14 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
         void JobStateChanged([In] [ComAliasName("Rendario.Acquisition.Storage.Applications.gen.enJobState")] enJobState newJobState);
     }
     
+    [ComEventInterface(typeof(_IOffloadJobEvents), typeof(_IOffloadJobEvents_EventProvider))]
+    [ComVisible(false)]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface _IOffloadJobEvents_Event {
+        
+        event _IOffloadJobEvents_JobStateChangedEventHandler JobStateChanged;
+    }
+    
     [ComImport]
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [Guid("51B63241-A035-46B2-A0BD-748E977FD5C4")]
@@ -472,6 +488,14 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
         [DispId(1)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void OffloadAvailabilityStateChanged([In] [ComAliasName("Rendario.Acquisition.Storage.Applications.gen.enOffloadAvailabilityState")] enOffloadAvailabilityState newOffloadAvailabilityState);
+    }
+    
+    [ComEventInterface(typeof(_IOffloadCameraEvents), typeof(_IOffloadCameraEvents_EventProvider))]
+    [ComVisible(false)]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface _IOffloadCameraEvents_Event {
+        
+        event _IOffloadCameraEvents_OffloadAvailabilityStateChangedEventHandler OffloadAvailabilityStateChanged;
     }
 
     /// <summary>
@@ -493,6 +517,28 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
         IOffloadInfo GetOffloadInfo();
     }
     
+    [ComImport]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [TypeLibType(TypeLibTypeFlags.FOleAutomation)]
+    [Guid("2E623C5B-7A61-4732-A72D-7047ECB83BB0")]
+    public interface IOffloadCamera {
+        
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        OffloadJob Schedule([In] [MarshalAs(UnmanagedType.BStr)] string AcquisitionId, [In] [MarshalAs(UnmanagedType.BStr)] string Location);
+    }
+    
+    [ComImport]
+    [Guid("6A9DEC6F-1836-4AC4-9F28-F216A2B87C3D")]
+    public interface OffloadJob : _IOffloadJobEvents_Event {
+    }
+    
+    [ComImport]
+    [Guid("2E623C5B-7A61-4732-A72D-7047ECB83BB0")]
+    [CoClass(typeof(OffloadCameraClass))]
+    public interface OffloadCamera : IOffloadCamera, _IOffloadCameraEvents_Event {
+    }
+    
     [Guid("984B0457-EC67-47BA-BDB6-892603DED48A")]
     [ComSourceInterfaces("Rendario.Acquisition.Storage.Applications.gen._IOffloadCameraEvents\0\0")]
     [ClassInterface(ClassInterfaceType.None)]
@@ -506,6 +552,14 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern OffloadJob Schedule([In] [MarshalAs(UnmanagedType.BStr)] string AcquisitionId, [In] [MarshalAs(UnmanagedType.BStr)] string Location);
+        
+        public virtual extern event _IOffloadCameraEvents_OffloadAvailabilityStateChangedEventHandler OffloadAvailabilityStateChanged;
+    }
+    
+    [ComImport]
+    [Guid("6B6107DA-9C93-4AFD-8F74-65D6ACA7C6FA")]
+    [CoClass(typeof(OffloadApplication2Class))]
+    public interface OffloadApplication2 : IOffloadApplication2 {
     }
     
     /// <summary>
