@@ -22,7 +22,8 @@ namespace Rendario.Acquisition.Storage.Applications.Tests {
         public void CameraAvailabilityFollowsItsFolder() {
             string folder = Camera("Camera1");
             var states = new List<enOffloadAvailabilityState>();
-            ComEventBinding.Bind<_IOffloadCameraEvents_Event>(Application.GetCamera("Camera1")).OffloadAvailabilityStateChanged += states.Add;
+            OffloadCamera camera = Application.GetCamera("Camera1");
+            ComEventBinding.Bind<_IOffloadCameraEvents_Event>(camera).OffloadAvailabilityStateChanged += states.Add;
 
             Application.GetOffloadInfo();
             Directory.Delete(folder);
