@@ -230,6 +230,13 @@ static int is(const char *file, mode_t type) {
 
 static const char *storage(void) { return getenv("OFFLOAD_CAMERAS"); }
 
+/* The file of a camera's acquisition in the storage, or NULL where there is no storage. */
+static char *acquisition_file(const char *camera, const char *id) {
+    char *folder = path(storage(), camera), *file = path(folder, id);
+    free(folder);
+    return file;
+}
+
 /* Counts the acquisition files in all camera folders and adds up their sizes. */
 static void left_to_offload(uint32_t *count, uint64_t *bytes) {
     DIR *cameras = storage() ? opendir(storage()) : NULL;
@@ -290,9 +297,8 @@ static void make_folders(char *folder) {
 
 static HRESULT camera_schedule(Vtbl *self, const uint16_t *acquisition_id, const uint16_t *location, Unknown *out) {
     Object *camera = OBJECT(self, vtbl);
-    char *folder = path(storage(), camera->name), *id = utf8(acquisition_id), *file = path(folder, id);
+    char *id = utf8(acquisition_id), *file = acquisition_file(camera->name, id);
     int found = is(file, S_IFREG);
-    free(folder);
     free(file);
     *out = NULL;
     if (!found) {
@@ -342,11 +348,9 @@ static void work(Object *app) {
     for (Object *job = app->jobs; job; job = job->next) {
         if (job->state != SCHEDULED || job->camera->state != AVAILABLE) continue;
         raise_event(job, RUNNING);
-        char *folder = path(storage(), job->camera->name), *from = path(folder, job->name);
-        char *to = path(job->location, job->name);
+        char *from = acquisition_file(job->camera->name, job->name), *to = path(job->location, job->name);
         make_folders(job->location);
         if (rename(from, to) == 0) raise_event(job, FINISHED_OK);
-        free(folder);
         free(from);
         free(to);
     }
