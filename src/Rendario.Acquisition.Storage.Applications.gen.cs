@@ -62,7 +62,7 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
             // FindConnectionPoint will look up a different source interface.
             System.Guid tmpIID = new System.Guid(0x4FCD06B5, 0xA679, 0x4080, 0x9E, 0x46, 0x0A, 0x93, 0xB3, 0x4D, 0x2E, 0x58);
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(m_wkConnectionPointContainer.Target)).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmpConnectionPoint));
+            m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
@@ -172,7 +172,7 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
             // These parts must match the Guid on _IOffloadCameraEvents.
             System.Guid tmpIID = new System.Guid(0x51B63241, 0xA035, 0x46B2, 0xA0, 0xBD, 0x74, 0x8E, 0x97, 0x7F, 0xD5, 0xC4);
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(m_wkConnectionPointContainer.Target)).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmpConnectionPoint));
+            m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
@@ -264,7 +264,7 @@ namespace Rendario.Acquisition.Storage.Applications.gen {
             // _IOffloadJobEvents.
             System.Guid tmpIID = new System.Guid(unchecked((int)0xC5334C74), 0x4898, 0x498D, 0xA8, 0x9B, 0xF5, 0x68, 0xBB, 0xC8, 0x8C, 0x77);
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(m_wkConnectionPointContainer.Target)).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmpConnectionPoint));
+            m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
